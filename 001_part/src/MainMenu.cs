@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MainMenu
+	: MonoBehaviour
+	{
+		
+		
+		public virtual void  Awake()
+		{
+			// A cold start into this scene first sends the game through "startGame", which must be
+			// the scene that sets GameGUI.started.
+			if(GameGUI.started == false)
+			{
+				UnityEngine.Application.LoadLevel("startGame");
+			}
+		}
+
+		public virtual void  Start()
+		{
+		}
+
+		
+		public virtual void  Update()
+		{
+		    // Escape quits only from the title view; on the credits screen it is left to whatever
+		    // handles GameGUI.isCreditsScreen.
+		    if (Input.GetKeyDown(KeyCode.Escape) && GameGUI.isCreditsScreen == false){    
+		        Application.Quit();
+		    }
+		}
+		
+		public virtual void Main()
+		{
+		}
+		
+	}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Selects which app store a build targets; members keep declaration order values, so reordering
+/// changes stored numbers.
+/// </summary>
+public enum AndroidVersion
+{
+	amazon,
+	BarnesNoble,
+	samsung,
+	google,
+	wildtangent
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// Sound effects the game can play; underlying values follow declaration order, starting at zero.
+/// </summary>
+public enum Sound
+{
+	uhoh,
+	gulp,
+	icecream,
+	laughing,
+	click,
+	hint
+}
