@@ -32,12 +32,12 @@ public class GotoWeb
 			{
 				wasClicked = false;
 				// Each store build opens its own app page; OUya opens the studio home page.
-				if(GamePlay.androidversion == AndroidVersion.Kindle)
+				if(GamePlay.androidversion == AndroidVersion.amazon)
 				{
 					Application.OpenURL("http://www.gamestudio.example/index.php/products/kindlefireapps");
 				}
 
-				else if(GamePlay.androidversion == AndroidVersion.Nook)
+				else if(GamePlay.androidversion == AndroidVersion.BarnesNoble)
 				{
 					Application.OpenURL("http://www.gamestudio.example/index.php/products/nookapps");
 				}

@@ -3,7 +3,7 @@ using System.Collections;
 
 [System.Serializable]
 public class RandomSpeaker : MonoBehaviour {
-	private SpeechBatched speech;
+	private Speech speech;
 	public Transform speechHolder;
 	
 	// Use this for initialization
@@ -52,7 +52,7 @@ public class RandomSpeaker : MonoBehaviour {
 	
 	public virtual void SetSpeech() {
 		// Spawned at the holder's local position and starts hidden.
-		speech = (SpeechBatched)((GameObject)Object.Instantiate(SpeechBatchedManager.bubble, speechHolder.localPosition, Quaternion.identity)).GetComponent(typeof(SpeechBatched));
+		speech = (Speech)((GameObject)Object.Instantiate(SpeechManager.bubble, speechHolder.localPosition, Quaternion.identity)).GetComponent(typeof(Speech));
 		speech.holder=speechHolder;
 		speech.Stop();
 	}

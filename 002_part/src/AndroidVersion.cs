@@ -8,5 +8,7 @@ public enum AndroidVersion
 	BarnesNoble,
 	samsung,
 	google,
-	wildtangent
+	wildtangent,
+	Standard,
+	OUya
 }

@@ -7,6 +7,7 @@ public enum Sound
 	gulp,
 	icecream,
 	laughing,
-	click,
-	hint
+	Click,
+	hint,
+	Tap
 }
