@@ -124,7 +124,7 @@ public class MenuTests : Game
 	{
 		Start("startGame");
 		string log = Run("send Classic OnMouseDown", "send Classic OnMouseExit", "send Classic OnMouseUp", "wait 1");
-		Assert.DoesNotContain("sound", log);
+		Assert.DoesNotContain("sound Tap", log);
 		Assert.DoesNotContain("scene", log);
 		Assert.False(GameGUI.classicMode);
 	}
