@@ -56,7 +56,7 @@ public static class Commands
 	// The last GUI pass, then the GUI elements on screen.
 	static void Show()
 	{
-		foreach (string line in GUI.lastPass) Host.Print($"gui {line}");
+		foreach (string line in GUI.lastPass) Host.Print($"gui {line.Replace("\n", "\\n")}");
 		foreach (GameObject o in Host.Objects)
 		{
 			Vector3 p = o.transform.position;

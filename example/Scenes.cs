@@ -10,6 +10,9 @@ public static class Scenes
 		Host.scenes["MainMenu"] = MainMenu;
 		Host.scenes["ChooseLevel"] = ChooseLevel;
 		Host.scenes["GameScene"] = GameScene;
+		Host.scenes["SpeechTest"] = SpeechTest;
+		Host.scenes["RandomSpeech"] = RandomSpeech;
+		Host.scenes["BubbleWizard"] = BubbleWizard;
 	}
 
 	static GameObject Make(string name, Transform parent = null)
@@ -91,5 +94,81 @@ public static class Scenes
 	{
 		Make("Levels").AddComponent<ReturnToChooseLevel>();
 		Make("Menu").AddComponent<ReturnToMainMenu>();
+	}
+
+	static void SpeechTest()
+	{
+		Manager();
+		Make("Tester").AddComponent<SpeechTester>().speechHolder = Make("Holder").transform;
+	}
+
+	static void RandomSpeech()
+	{
+		SpeechManager manager = Manager();
+		var look = manager.cam.gameObject.AddComponent<LookOverCamera>();
+		look.cameraTransform = manager.camT;
+		look.target = Make("Target").transform;
+		look.speed = 20;
+		look.offset = new Vector3(0, 5, 20);
+		look.lookOffset = new Vector3(0, 1, 0);
+		for (int i = 1; i <= 3; i++)
+		{
+			var speaker = Make("Speaker" + i).AddComponent<RandomSpeaker>();
+			speaker.transform.localPosition = new Vector3(i * 4 - 8, 1, 0);
+			speaker.speechHolder = speaker.transform;
+		}
+		Make("Spawner").AddComponent<EntitySpawner>().entity = Make("Cube");
+	}
+
+	static void BubbleWizard()
+	{
+		var wizard = Make("Wizard").AddComponent<BubbleWidthWizard>();
+		wizard.manager = Manager();
+		wizard.speechHolder = Make("Holder").transform;
+		wizard.gage = new[] { new GUIStyle { fixedWidth = 100 }, new GUIStyle { fixedWidth = 100 } };
+	}
+
+	// The speech manager, its camera away from the origin looking at it, and the skin's bubble prefabs.
+	static SpeechManager Manager()
+	{
+		Bubble(string.Empty, 1);
+		Bubble(" x2", 2);
+		GameObject camera = Make("Main Camera");
+		camera.transform.localPosition = new Vector3(0, 5, -20);
+		camera.transform.LookAt(Vector3.zero);
+		var manager = Make("Speech Manager").AddComponent<SpeechManager>();
+		manager.cam = camera.AddComponent<Camera>();
+		manager.camT = camera.transform;
+		manager.helperSkin = new GUISkin();
+		manager.helperSkin.label.lineHeight = 16;
+		manager.skin = BubbleSkin.White;
+		manager.textColor = Color.white;
+		manager.fontName = "Bubble Font";
+		manager.visibleRange = 30;
+		manager.newLineChar = "#";
+		manager.fadeInDuration = manager.fadeOutDuration = 0.25f;
+		manager.heightRevision = 2;
+		return manager;
+	}
+
+	// A bubble prefab: the text, and under it the top that Speech sizes and the bottom pointer, which
+	// Print leaves hidden.
+	static void Bubble(string size, int scale)
+	{
+		GameObject bubble = Make("Bubble"), text = Make("Text", bubble.transform);
+		var speech = bubble.AddComponent<Speech>();
+		speech.selfTransform = bubble.transform;
+		speech.@object = text;
+		speech.@string = text.AddComponent<GUIText>();
+		speech.gui = new[] { Texture("Top", text, new Rect(0, 16 * scale, 0, 24 * scale)), Texture("Bottom", text, new Rect(-8 * scale, 0, 16 * scale, 16 * scale)) };
+		Resources.Add($"2D/Skin/{BubbleSkin.White}/Bubble{size}", bubble);
+	}
+
+	static GUITexture Texture(string name, GameObject parent, Rect inset)
+	{
+		var texture = Make(name, parent.transform).AddComponent<GUITexture>();
+		texture.pixelInset = inset;
+		texture.color = new Color(1, 1, 1, 0.9f);
+		return texture;
 	}
 }

@@ -267,9 +267,8 @@ public class Speech : MonoBehaviour {
 		// Stores the viewport point in its own position; z above 0 means the holder is in front of
 		// the camera.
 		selfTransform.position = manager.cam.WorldToViewportPoint(holder.position);
-		// Compares squared distances to skip a square root; this uses the viewport point against
-		// the camera's world position.
-		return selfTransform.position.z > 0 && (selfTransform.position-manager.camT.position).sqrMagnitude < manager.visibleRange*manager.visibleRange;
+		// Compares squared distances to skip a square root, from the holder to the camera.
+		return selfTransform.position.z > 0 && (holder.position-manager.camT.position).sqrMagnitude < manager.visibleRange*manager.visibleRange;
 	}
 	
 	
