@@ -71,6 +71,7 @@ public static class Commands
 
 	static void Inspect(GameObject o)
 	{
+		Host.Print($"{o.name} at {o.transform.position}");
 		foreach (MonoBehaviour m in o.GetComponents<MonoBehaviour>())
 			foreach (FieldInfo f in m.GetType().GetFields(All | BindingFlags.DeclaredOnly))
 				Host.Print($"{m.GetType().Name}.{f.Name} = {Format(f.GetValue(m))}");

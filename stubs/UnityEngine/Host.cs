@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> Objects => objects.Where(o => o.activeInHierarchy);
 
 		// Calls a message by name on one script; one that returns IEnumerator runs as a coroutine.
-		public static void Send(Component target, string message, params object[] args)
+		public static void Send(MonoBehaviour target, string message, params object[] args)
 		{
 			Type type = target.GetType();
 			if (!methods.TryGetValue((type, message), out MethodInfo method))
@@ -34,7 +34,7 @@ namespace UnityEngine
 			if (method == null) return;
 			try
 			{
-				if (method.Invoke(target, args) is System.Collections.IEnumerator routine) ((MonoBehaviour)target).StartCoroutine(routine);
+				if (method.Invoke(target, args) is System.Collections.IEnumerator routine) target.StartCoroutine(routine);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -45,8 +45,7 @@ namespace UnityEngine
 		// Sends a message to every script on the object.
 		public static void Send(GameObject target, string message, params object[] args)
 		{
-			foreach (Component c in target.components.ToArray())
-				if (c is MonoBehaviour) Send(c, message, args);
+			foreach (MonoBehaviour m in target.GetComponents<MonoBehaviour>()) Send(m, message, args);
 		}
 
 		// Destroys every object not kept by DontDestroyOnLoad, builds the scene and wakes its scripts.

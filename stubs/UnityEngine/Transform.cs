@@ -82,7 +82,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60;
+		const float fieldOfView = 60;
 
 		// x and y run from 0 to 1 across the view; z is the depth in front of the camera.
 		public Vector3 WorldToViewportPoint(Vector3 position)
