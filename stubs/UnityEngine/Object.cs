@@ -31,7 +31,7 @@ namespace UnityEngine
 			copy.transform.localEulerAngles = rotation.eulerAngles;
 			foreach (Object clone in map.Values)
 				if (clone is Component c) Remap(c, map);
-			foreach (Object clone in new List<Object>(map.Values))
+			foreach (Object clone in map.Values)
 				if (clone is MonoBehaviour m) Host.Send(m, "Awake");
 			return copy;
 		}
