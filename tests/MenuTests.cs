@@ -16,6 +16,8 @@ public class MenuTests : Game
 	public void EscapeQuitsTheTitleButNotTheCredits()
 	{
 		Start("startGame");
+		// The engine sets no order between Updates: this menu's runs after the Back button's.
+		new GameObject("Later menu").AddComponent<MainMenu>();
 		Assert.DoesNotContain("quit", Run("click Credits", "key Escape"));
 		Assert.NotNull(GameObject.Find("Title Camera"));
 		Assert.Contains("quit", Run("key Escape"));

@@ -165,12 +165,16 @@ public class SpeechTests : Game
 			Directory.CreateDirectory(Path.GetDirectoryName(target));
 			File.Copy(file, target);
 		}
+		// The copy's table lacks its last character, '~', whose field keeps the width of '}'.
+		string table = Path.Combine(copy, TablePath);
+		string stored = File.ReadAllText(table);
+		File.WriteAllText(table, stored.Remove(stored.LastIndexOf('\n')));
 		Application.dataPath = copy;
 		Start("BubbleWizard");
 		Run("button Proceed", "type 0 5");
 		for (int i = 32; i <= 126; i++) Run("button Set");
 		Assert.Contains("Done!", Run("wait 0.1", "show"));
-		Assert.Equal("5" + File.ReadAllText(Path.Combine(Assets, TablePath)).Substring(1), File.ReadAllText(Path.Combine(copy, TablePath)));
+		Assert.Equal("5" + File.ReadAllText(Path.Combine(Assets, TablePath)).Substring(1), File.ReadAllText(table));
 		Directory.Delete(copy, true);
 	}
 }

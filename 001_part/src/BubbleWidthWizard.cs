@@ -269,8 +269,9 @@ public class BubbleWidthWizard : MonoBehaviour {
 		newWidth = GUILayout.TextField(newWidth, 2);
 		newWidth = Regex.Replace(newWidth, "[^0-9 ]", string.Empty);
 		
-		// Stored every GUI pass so the repeating bubble uses the typed width at once.
-		manager.characterWidth[asciiDec - asciiMin] = ParseInt(newWidth);
+		// Stored every GUI pass so the repeating bubble uses the typed width at once; a character
+		// past the stored table's end has no entry to store into.
+		if (asciiDec - asciiMin < manager.characterWidth.Length) manager.characterWidth[asciiDec - asciiMin] = ParseInt(newWidth);
 		
 		GUILayout.BeginHorizontal();
 		

@@ -91,6 +91,7 @@ public class IceCreamTruck_control
 		private bool AirTime;
 		private bool engineStarted;
 		private bool isDancing;
+		private bool isHonking;
 		public GameObject nose;
 		public Light noseLight;
 		public Material[] noseMaterials;
@@ -284,10 +285,12 @@ public class IceCreamTruck_control
 		{
 			// Lights the nose for 0.1 s; while dancing, Update forces the lit material again every
 			// frame anyway.
+			isHonking = true;
 			nose.renderer.material = noseMaterials[1];
 			noseLight.enabled = true;
 			honkAudio.Play();
 			yield return new WaitForSeconds(0.1f);
+			isHonking = false;
 			nose.renderer.material = noseMaterials[0];
 			noseLight.enabled = false;
 		}
@@ -589,7 +592,7 @@ public class IceCreamTruck_control
 				if(wheelCollider_BR.isGrounded == Plus2)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,UnityEngine.Random.Range(danceStrength.x,danceStrength.y),0),wheelBackRight.transform.position);
 			}
-			else{
+			else if(!isHonking){
 				nose.renderer.material = noseMaterials[0];
 				noseLight.enabled = false;
 			}

@@ -6,6 +6,7 @@ public class MainMenu
 	: MonoBehaviour
 	{
 		
+		private bool wasCreditsScreen;
 		
 		public virtual void  Awake()
 		{
@@ -24,11 +25,17 @@ public class MainMenu
 		
 		public virtual void  Update()
 		{
-		    // Escape quits only from the title view; on the credits screen it is left to whatever
-		    // handles GameGUI.isCreditsScreen.
-		    if (Input.GetKeyDown(KeyCode.Escape) && GameGUI.isCreditsScreen == false){    
+		    // Escape quits only from the title view; on the credits screen, and in the frame whose
+		    // Escape leaves it, it is left to whatever handles GameGUI.isCreditsScreen.
+		    if (Input.GetKeyDown(KeyCode.Escape) && GameGUI.isCreditsScreen == false && wasCreditsScreen == false){    
 		        Application.Quit();
 		    }
+		}
+		
+		// After every Update, so the next frame knows whether it began on the credits screen.
+		public virtual void LateUpdate()
+		{
+		    wasCreditsScreen = GameGUI.isCreditsScreen;
 		}
 		
 		public virtual void Main()

@@ -90,6 +90,8 @@ namespace UnityEngine
 				if (m.live && m.started) Send(m, "Update");
 			foreach (MonoBehaviour m in scripts)
 				if (m.live) m.Tick();
+			foreach (MonoBehaviour m in scripts)
+				if (m.live && m.started) Send(m, "LateUpdate");
 			GUI.Begin();
 			foreach (MonoBehaviour m in scripts)
 				if (m.live) Send(m, "OnGUI");
