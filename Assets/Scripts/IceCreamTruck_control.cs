@@ -265,18 +265,17 @@ public class IceCreamTruck_control
 		
 		public virtual void Jump()
 		{
-			bool Plus1 = true;
-			if(engineStarted == Plus1){
+			if(engineStarted){
 				jumpAudio.Play();
 				// Lift goes only to grounded wheels, and the front gets 60 against 52 at the back
 				// so the nose rises first.
-				if(wheelCollider_FL.isGrounded == Plus1)
+				if(wheelCollider_FL.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,60,0),wheelFrontLeft.transform.position);
-				if(wheelCollider_FR.isGrounded == Plus1)
+				if(wheelCollider_FR.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,60,0),wheelFrontRight.transform.position);
-				if(wheelCollider_BL.isGrounded == Plus1)
+				if(wheelCollider_BL.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,52,0),wheelBackLeft.transform.position);
-				if(wheelCollider_BR.isGrounded == Plus1)
+				if(wheelCollider_BR.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,52,0),wheelBackRight.transform.position);
 			}
 		}
@@ -297,8 +296,7 @@ public class IceCreamTruck_control
 		
 		public virtual void Update()
 		{
-			bool Plus2 = true;
-			if(expressionZoom == Plus2)
+			if(expressionZoom)
 			{
 				// Face expressions pull the camera in to z = -6 quickly; otherwise it drifts out
 				// to -12 over about a second.
@@ -327,10 +325,10 @@ public class IceCreamTruck_control
 			// rpm is scaled down by 20, so 400 wheel rpm adds 20 degrees of steering on top of the
 			// base 30 per unit of input.
 			float rpm = wheelCollider_FR.rpm / 20;
-			float NP1 = Input.GetAxis("Vertical");
-			float NP2 = Input.GetAxis("Horizontal") * (30f + rpm);
-			if(engineStarted == Plus2){
-				if(NP1 >= 0.0f){
+			float throttle = Input.GetAxis("Vertical");
+			float steerAngle = Input.GetAxis("Horizontal") * (30f + rpm);
+			if(engineStarted){
+				if(throttle >= 0.0f){
 					engineReverse.volume = 0;
 					engineAudio.volume = 0.9f + UnityEngine.Random.Range(-0.2f,0.0f);
 					float clampedRpm = 0.0f;
@@ -340,12 +338,12 @@ public class IceCreamTruck_control
 					}
 					//Sets the pitch to change on the "engineAudio" sound. The pitch changes depending on the current rpm,
 					//so the truck sounds faster when going forward.
-					engineAudio.pitch = 0.5f + (-clampedRpm / 40 + (NP1 / 2)+UnityEngine.Random.Range(0.0f,0.15f));
-					NP1 = NP1 * (25+rpm);
+					engineAudio.pitch = 0.5f + (-clampedRpm / 40 + (throttle / 2)+UnityEngine.Random.Range(0.0f,0.15f));
+					throttle = throttle * (25+rpm);
 					// Throttle is negated before it reaches the motors; full forward input at rpm
 					// 0 gives 25 * 3.5 = 87.5, stored as -87.
-					motorThrottle = (int)(-NP1 * 3.5f);
-					if(NP1 > 0.0f){
+					motorThrottle = (int)(-throttle * 3.5f);
+					if(throttle > 0.0f){
 						expressionZoom = false;
 						if(!AirTime){
 							//Goes to expression 2-"smile" when going up to velocity.
@@ -356,39 +354,35 @@ public class IceCreamTruck_control
 						handbrake = false;
 					}
 				}
-				if(NP1 < 0.0f){
-					engineAudio.pitch = 0.5f - (NP1 / 2) + UnityEngine.Random.Range(-0.1f,0.15f);
+				if(throttle < 0.0f){
+					engineAudio.pitch = 0.5f - (throttle / 2) + UnityEngine.Random.Range(-0.1f,0.15f);
 					//Sets volume of the "engineReverse" and "engineAudio" audios when reversing
 					engineReverse.volume = 0.6f;
 					engineAudio.volume = 0.5f;
 					// In reverse, rpm is subtracted so the throttle weakens as the wheels already
 					// spin backwards.
-					NP1 = NP1 * (15 - rpm);
-					motorThrottle = (int)(-NP1 * 2);
+					throttle = throttle * (15 - rpm);
+					motorThrottle = (int)(-throttle * 2);
 					expressionZoom = false;
 				}
 			}
 			//If velocity goes left or right, the truck wheels will get directed to correct the path.
-			if(NP2 > 0.0f){
-				float temp = NP2;
+			if(steerAngle > 0.0f){
 				Vector3 tempWheel = wheelFrontLeft.transform.localEulerAngles;
-				tempWheel.y = temp;
+				tempWheel.y = steerAngle;
 				wheelFrontLeft.transform.localEulerAngles = tempWheel;
 				// The outer wheel gets one degree more so the two front wheels are not exactly
 				// parallel.
-				float temp2 = NP2+1;
 				Vector3 tempWheel2 = wheelFrontRight.transform.localEulerAngles;
-				tempWheel2.y = temp2;
+				tempWheel2.y = steerAngle+1;
 				wheelFrontRight.transform.localEulerAngles = tempWheel2;
 			}
-			if(NP2 < 0.0f){
-				float temp3 = NP2+1;
+			if(steerAngle < 0.0f){
 				Vector3 tempWheel3 = wheelFrontLeft.transform.localEulerAngles;
-				tempWheel3.y = temp3;
+				tempWheel3.y = steerAngle+1;
 				wheelFrontLeft.transform.localEulerAngles = tempWheel3;
-				float temp4 = NP2;
 				Vector3 tempWheel4 = wheelFrontRight.transform.localEulerAngles;
-				tempWheel4.y = temp4;
+				tempWheel4.y = steerAngle;
 				wheelFrontRight.transform.localEulerAngles = tempWheel4;
 			}
 			//This is for "Ice Cream Truck" any individual wheel motor torque, that becomes equal to motorThrottle
@@ -397,7 +391,7 @@ public class IceCreamTruck_control
 			wheelCollider_BL.motorTorque = motorThrottle;
 			wheelCollider_BR.motorTorque = motorThrottle;
 			//If "handbrake = ON", the wheels will turn to his maximum disabling velocity and playing the "tyreSkid" audio.
-			if(handbrake == Plus2){
+			if(handbrake){
 				// The handbrake uses a fixed 1000 here rather than breakPower; the skid sound
 				// plays only above 6.5 on the world x or z velocity.
 				wheelCollider_FL.brakeTorque = 1000;
@@ -419,7 +413,7 @@ public class IceCreamTruck_control
 				wheelCollider_BR.brakeTorque = breakPower;
 			}
 			//Menage the wheels by giving them a direct path
-			Vector3 up1 = tireFrontLeft.TransformDirection(Vector3.down);
+			Vector3 down = tireFrontLeft.TransformDirection(Vector3.down);
 			// These timers count up to 1 over 10 s with no ground hit, so a tire in the air
 			// settles toward -0.15 more quickly the longer it stays off the ground.
 			P1 += Time.deltaTime / 10;
@@ -427,7 +421,7 @@ public class IceCreamTruck_control
 			P3 += Time.deltaTime / 10;
 			P4 += Time.deltaTime / 10;
 			RaycastHit hit;
-			if(Physics.Raycast(wheelFrontLeft.transform.position, up1, out hit))
+			if(Physics.Raycast(wheelFrontLeft.transform.position, down, out hit))
 			{
 				if(hit.distance < suspensionRelax)
 				{
@@ -447,7 +441,7 @@ public class IceCreamTruck_control
 				}
 			}
 			RaycastHit hit2;
-			if(Physics.Raycast(wheelFrontRight.transform.position, up1, out hit2))
+			if(Physics.Raycast(wheelFrontRight.transform.position, down, out hit2))
 			{
 				if(hit2.distance < suspensionRelax)
 				{
@@ -465,7 +459,7 @@ public class IceCreamTruck_control
 				}
 			}
 			RaycastHit hit3;
-			if(Physics.Raycast(wheelBackLeft.transform.position, up1, out hit3))
+			if(Physics.Raycast(wheelBackLeft.transform.position, down, out hit3))
 			{
 				if(hit3.distance < suspensionRelax)
 				{
@@ -483,7 +477,7 @@ public class IceCreamTruck_control
 				}
 			}
 			RaycastHit hit4; 
-			if(Physics.Raycast(wheelBackRight.transform.position, up1, out hit4))
+			if(Physics.Raycast(wheelBackRight.transform.position, down, out hit4))
 			{
 				if(hit4.distance < suspensionRelax)
 				{
@@ -505,54 +499,54 @@ public class IceCreamTruck_control
 			rod_BL.LookAt(tireBackLeft.transform);
 			rod_BR.LookAt(tireBackRight.transform);
 			//This is for the side door movement
-			float temp13 = Mathf.SmoothDamp(sideDoorLeft.localEulerAngles.z,targetDoor1, ref door1Velocity, smooth);
-			Vector3 tempDoor = sideDoorLeft.localEulerAngles; float temp14;
-			tempDoor.z = temp14 = temp13; sideDoorLeft.localEulerAngles = tempDoor;
+			Vector3 tempDoor = sideDoorLeft.localEulerAngles;
+			tempDoor.z = Mathf.SmoothDamp(sideDoorLeft.localEulerAngles.z,targetDoor1, ref door1Velocity, smooth);
+			sideDoorLeft.localEulerAngles = tempDoor;
 
-			float temp15 = Mathf.SmoothDamp(sideDoorRight.localEulerAngles.z, targetDoor2, ref door2Velocity, smooth);
-			Vector3 tempDoor2 = sideDoorRight.localEulerAngles; float temp16;
-			tempDoor2.z = temp16 = temp15; sideDoorRight.localEulerAngles = tempDoor2;
+			Vector3 tempDoor2 = sideDoorRight.localEulerAngles;
+			tempDoor2.z = Mathf.SmoothDamp(sideDoorRight.localEulerAngles.z, targetDoor2, ref door2Velocity, smooth);
+			sideDoorRight.localEulerAngles = tempDoor2;
 				
-			float temp17 = Mathf.SmoothDamp(rearDoor.localEulerAngles.z, targetDoor3, ref door3Velocity, smooth);
-			Vector3 tempDoor3 = rearDoor.localEulerAngles; float temp18;
-			tempDoor3.z = temp18 = temp17; rearDoor.localEulerAngles = tempDoor3;
+			Vector3 tempDoor3 = rearDoor.localEulerAngles;
+			tempDoor3.z = Mathf.SmoothDamp(rearDoor.localEulerAngles.z, targetDoor3, ref door3Velocity, smooth);
+			rearDoor.localEulerAngles = tempDoor3;
 			//This transition effect is for bone movement on the truck main body
 			//Bone z control
-			float temp19 = Mathf.SmoothDamp(bone1.transform.localEulerAngles.z, targetAngleZ, ref zVelocity, smooth);
-			Vector3 tempBone1 = bone1.transform.localEulerAngles; float temp20;
-			tempBone1.z = temp20 = temp19; bone1.transform.localEulerAngles = tempBone1;
+			Vector3 tempBone1 = bone1.transform.localEulerAngles;
+			tempBone1.z = Mathf.SmoothDamp(bone1.transform.localEulerAngles.z, targetAngleZ, ref zVelocity, smooth);
+			bone1.transform.localEulerAngles = tempBone1;
 				
-			float temp21 = Mathf.SmoothDamp(bone2.transform.localEulerAngles.z, targetAngleZ2, ref zVelocity2, smooth);
-			Vector3 tempBone2 = bone2.transform.localEulerAngles; float temp22;
-			tempBone2.z = temp22 = temp21; bone2.transform.localEulerAngles = tempBone2;
+			Vector3 tempBone2 = bone2.transform.localEulerAngles;
+			tempBone2.z = Mathf.SmoothDamp(bone2.transform.localEulerAngles.z, targetAngleZ2, ref zVelocity2, smooth);
+			bone2.transform.localEulerAngles = tempBone2;
 				
-			float temp23 = Mathf.SmoothDamp(bone1.transform.localPosition.y, targetPosY, ref yVelocity, smooth);
-			Vector3 tempPos1 = bone1.transform.localPosition; float temp24;
-			tempPos1.y = temp24 = temp23; bone1.transform.localPosition = tempPos1;
+			Vector3 tempPos1 = bone1.transform.localPosition;
+			tempPos1.y = Mathf.SmoothDamp(bone1.transform.localPosition.y, targetPosY, ref yVelocity, smooth);
+			bone1.transform.localPosition = tempPos1;
 				
-			float temp25 = Mathf.SmoothDamp(bone2.transform.localPosition.y, targetPosY2, ref yVelocity2, smooth);
-			Vector3 tempPos2 = bone2.transform.localPosition; float temp26;
-			tempPos2.y = temp26 = temp25; bone2.transform.localPosition = tempPos2;
+			Vector3 tempPos2 = bone2.transform.localPosition;
+			tempPos2.y = Mathf.SmoothDamp(bone2.transform.localPosition.y, targetPosY2, ref yVelocity2, smooth);
+			bone2.transform.localPosition = tempPos2;
 			//Bone Y control
-			float temp27 = Mathf.SmoothDamp(boneUpperlip.transform.localPosition.y, targetPosY3, ref yVelocity3, smooth);
-			Vector3 tempBone3 = boneUpperlip.transform.localPosition; float temp28;
-			tempBone3.y = temp28 = temp27; boneUpperlip.transform.localPosition = tempBone3;
+			Vector3 tempBone3 = boneUpperlip.transform.localPosition;
+			tempBone3.y = Mathf.SmoothDamp(boneUpperlip.transform.localPosition.y, targetPosY3, ref yVelocity3, smooth);
+			boneUpperlip.transform.localPosition = tempBone3;
 				
-			float temp29 = Mathf.SmoothDamp(boneLowerlip.transform.localPosition.y, targetPosY4, ref yVelocity4, smooth);
-			Vector3 tempBone4 = boneLowerlip.transform.localPosition; float temp30;
-			tempBone4.y = temp30 = temp29; boneLowerlip.transform.localPosition = tempBone4;
+			Vector3 tempBone4 = boneLowerlip.transform.localPosition;
+			tempBone4.y = Mathf.SmoothDamp(boneLowerlip.transform.localPosition.y, targetPosY4, ref yVelocity4, smooth);
+			boneLowerlip.transform.localPosition = tempBone4;
 				
-			float temp31 = Mathf.SmoothDamp(boneCheek.transform.localPosition.y, targetPosY5, ref yVelocity5, smooth);
-			Vector3 tempBone5 = boneCheek.transform.localPosition; float temp32;
-			tempBone5.y = temp32 = temp31; boneCheek.transform.localPosition = tempBone5;
+			Vector3 tempBone5 = boneCheek.transform.localPosition;
+			tempBone5.y = Mathf.SmoothDamp(boneCheek.transform.localPosition.y, targetPosY5, ref yVelocity5, smooth);
+			boneCheek.transform.localPosition = tempBone5;
 				
-			float temp33 = Mathf.SmoothDamp(eyes.transform.localEulerAngles.y, targetAngleX, ref xVelocity, smooth);
-			Vector3 tempEye = eyes.transform.localEulerAngles; float temp34;
-			tempEye.y = temp34 = temp33; eyes.transform.localEulerAngles = tempEye;
+			Vector3 tempEye = eyes.transform.localEulerAngles;
+			tempEye.y = Mathf.SmoothDamp(eyes.transform.localEulerAngles.y, targetAngleX, ref xVelocity, smooth);
+			eyes.transform.localEulerAngles = tempEye;
 				
-			float temp35 = Mathf.SmoothDamp(eyes.transform.localEulerAngles.z, targetAngleY, ref xVelocity2, smooth);
-			Vector3 tempEye2 = eyes.transform.localEulerAngles; float temp36;
-			tempEye2.z = temp36 = temp35; eyes.transform.localEulerAngles = tempEye2;
+			Vector3 tempEye2 = eyes.transform.localEulerAngles;
+			tempEye2.z = Mathf.SmoothDamp(eyes.transform.localEulerAngles.z, targetAngleY, ref xVelocity2, smooth);
+			eyes.transform.localEulerAngles = tempEye2;
 			//Truck boy movement playing the expression animation
 			if(activeState < states.Length)
 			{
@@ -583,13 +577,13 @@ public class IceCreamTruck_control
 				activeState = UnityEngine.Random.Range(0,4);
 				nose.renderer.material = noseMaterials[1];
 				noseLight.enabled = true;
-				if(wheelCollider_FL.isGrounded == Plus2)
+				if(wheelCollider_FL.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,UnityEngine.Random.Range(danceStrength.x,danceStrength.y),0),wheelFrontLeft.transform.position);
-				if(wheelCollider_FR.isGrounded == Plus2)
+				if(wheelCollider_FR.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,UnityEngine.Random.Range(danceStrength.x,danceStrength.y),0),wheelFrontRight.transform.position);
-				if(wheelCollider_BL.isGrounded == Plus2)
+				if(wheelCollider_BL.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,UnityEngine.Random.Range(danceStrength.x,danceStrength.y),0),wheelBackLeft.transform.position);
-				if(wheelCollider_BR.isGrounded == Plus2)
+				if(wheelCollider_BR.isGrounded)
 					transform.rigidbody.AddForceAtPosition(new Vector3(0,UnityEngine.Random.Range(danceStrength.x,danceStrength.y),0),wheelBackRight.transform.position);
 			}
 			else if(!isHonking){
