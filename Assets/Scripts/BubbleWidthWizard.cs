@@ -104,7 +104,7 @@ public class BubbleWidthWizard : MonoBehaviour {
 	
 	public void SetSpeech() {
 		
-		speech = ((GameObject)Instantiate((Object)SpeechManager.bubble, Vector3.zero, Quaternion.identity)).GetComponent<Speech>();
+		speech = ((GameObject)Instantiate(SpeechManager.bubble, Vector3.zero, Quaternion.identity)).GetComponent<Speech>();
 		speech.holder = speechHolder;
 		speech.Stop();
 		

@@ -91,13 +91,12 @@ public class Speech : MonoBehaviour {
 	public virtual int GetWidth(bool newline) {
 		this.width=0;
 		int ascii;
-		ascii = default(int);
 		// Without newline the whole text, breaks included, is measured as one line.
 		char[] chars = (!newline ? @string.text : GetLongestLine()).ToCharArray();
 		for(int i=0 ; i<chars.Length ; i++ ) {
 			// Table index is the character code minus asciiMin; e.g. 'A' (65) with asciiMin 32
 			// uses entry 33.
-			ascii=(System.Int16)chars[i];
+			ascii=chars[i];
 			// Characters outside the width table take the width at index 7.
 			if((ascii-manager.asciiMin)<0 || (ascii-manager.asciiMin)>=manager.characterWidth.Length) {
 				this.width+=manager.characterWidth[7];
@@ -119,25 +118,19 @@ public class Speech : MonoBehaviour {
 		// Centres the bubble: left edge at minus half the text width, less one padding unit.
 		padding = -(this.width/2) - manager.characterWidth[2];
 		Rect tmpRect1 = gui[0].pixelInset;
-		float tmpFloat1 = padding;
-		Rect tmpRect2 = tmpRect1;
-		tmpRect2.x =  tmpFloat1;
-		gui[0].pixelInset =  tmpRect2;
+		tmpRect1.x = padding;
+		gui[0].pixelInset = tmpRect1;
 		// Width is the text plus a padding of characterWidth[2] on each side; e.g. text 100 with
 		// padding 8 gives 116.
 		rightWidth = this.width+manager.characterWidth[2]*2;
 		Rect tmpRect3 = gui[0].pixelInset;
-		float tmpFloat2 = rightWidth;
-		Rect tmpRect4 = tmpRect3;
-		tmpRect4.width =  tmpFloat2;
-		gui[0].pixelInset =  tmpRect4;
+		tmpRect3.width = rightWidth;
+		gui[0].pixelInset = tmpRect3;
 		// Grows from the height left by OnSayEnter by one lineHeight per extra line; the integer
 		// division characterWidth[2]/10 drops any remainder.
-		float tmpFloat3 = gui[0].pixelInset.height + ((float)(lineCount-1)*manager.lineHeight+manager.characterWidth[2]/10+addHeight);
 		Rect tmpRect5 = gui[0].pixelInset;
-		Rect tmpRect6 = tmpRect5;
-		tmpRect6.height =  tmpFloat3;
-		gui[0].pixelInset =  tmpRect6;
+		tmpRect5.height = gui[0].pixelInset.height + ((float)(lineCount-1)*manager.lineHeight+manager.characterWidth[2]/10+addHeight);
+		gui[0].pixelInset = tmpRect5;
 	}
 	
 	
@@ -147,11 +140,9 @@ public class Speech : MonoBehaviour {
 		@string.alignment = TextAlignment.Left;
 		this.@string.text=text;
 		// Resets to one-line height so a previous long message doesn't keep the bubble tall.
-		float tmpFloat1 = initialBubbleHeight;
 		Rect tmpRect1 = gui[0].pixelInset;
-		Rect tmpRect2 = tmpRect1;
-		tmpRect2.height =  tmpFloat1;
-		gui[0].pixelInset =  tmpRect2;
+		tmpRect1.height = initialBubbleHeight;
+		gui[0].pixelInset = tmpRect1;
 		// GetLongestLine overwrites lineCount only when newline sizing is used.
 		lineCount=1;
 		isPrinting=false;
@@ -217,11 +208,9 @@ public class Speech : MonoBehaviour {
 			// Printing counts as infinite, so only Stop or leaving view ends it.
 			isPrinting=isInfinity=true;
 			@string.text=text;
-			float tmpFloat1 = initialBubbleHeight;
 			Rect tmpRect1 = gui[0].pixelInset;
-			Rect tmpRect2 = tmpRect1;
-			tmpRect2.height =  tmpFloat1;
-			gui[0].pixelInset =  tmpRect2;
+			tmpRect1.height = initialBubbleHeight;
+			gui[0].pixelInset = tmpRect1;
 			if(manager.fadeInDuration != 0) {
 				OnFadeInEnter();
 			} else {
@@ -281,11 +270,9 @@ public class Speech : MonoBehaviour {
 		int i = 0;
 		Color tmpColor1;
 		for(;i<gui.Length;i++)	{
-			float tmpFloat1 = 0;
 			Color tmpColor2 = gui[i].color;
-			Color tmpColor3 = tmpColor2;
-			tmpColor3.a =  tmpFloat1;
-			gui[i].color =  tmpColor3;
+			tmpColor2.a = 0;
+			gui[i].color = tmpColor2;
 		}
 		tmpColor1=new Color(manager.textColor.r, manager.textColor.g, manager.textColor.b, 0);
 		// The text alpha lives on the shared font material, so every bubble using it changes
@@ -309,18 +296,14 @@ public class Speech : MonoBehaviour {
 		for(int i = 0;i<gui.Length;i++) {
 			// Adds target alpha times deltaTime over duration, so it reaches the target after
 			// fadeInDuration seconds.
-			float tmpFloat1 = gui[i].color.a+(manager.initialAlpha[i]*Time.deltaTime/manager.fadeInDuration);
 			Color tmpColor1 = gui[i].color;
-			Color tmpColor2 = tmpColor1;
-			tmpColor2.a =  tmpFloat1;
-			gui[i].color =  tmpColor2;
+			tmpColor1.a = gui[i].color.a+(manager.initialAlpha[i]*Time.deltaTime/manager.fadeInDuration);
+			gui[i].color = tmpColor1;
 			// Clamped so overshoot from a long frame doesn't pass the prefab alpha.
 			if(gui[i].color.a > manager.initialAlpha[i]) {
-				float tmpFloat2 = manager.initialAlpha[i];
 				Color tmpColor3 = gui[i].color;
-				Color tmpColor4 = tmpColor3;
-				tmpColor4.a =  tmpFloat2;
-				gui[i].color =  tmpColor4;
+				tmpColor3.a = manager.initialAlpha[i];
+				gui[i].color = tmpColor3;
 			}
 		}
 		curTextCol.a=curTextCol.a+(manager.initialAlpha[2]*Time.deltaTime/manager.fadeInDuration);
@@ -336,19 +319,13 @@ public class Speech : MonoBehaviour {
 	public virtual void FadeOut() {
 		for(int i = 0;i<gui.Length;i++) {
 			// Same rate down; after fadeOutDuration seconds alpha is 0 and clamped there.
-			float tmpFloat1 = gui[i].color.a-(manager.initialAlpha[i]*Time.deltaTime/manager.fadeOutDuration);
 			Color tmpColor1 = gui[i].color;
-			int tmpInt1 = 0;
-			Color tmpColor2 = tmpColor1;
-			Color tmpColor3 = tmpColor2;
-			tmpColor3.a =  tmpFloat1;
-			gui[i].color =  tmpColor3;
+			tmpColor1.a = gui[i].color.a-(manager.initialAlpha[i]*Time.deltaTime/manager.fadeOutDuration);
+			gui[i].color = tmpColor1;
 			if(gui[i].color.a < 0) {
-				float tmpFloat2 = tmpInt1;
 				Color tmpColor4 = gui[i].color;
-				Color tmpColor5 = tmpColor4;
-				tmpColor5.a =  tmpFloat2;
-				gui[i].color =  tmpColor5;
+				tmpColor4.a = 0;
+				gui[i].color = tmpColor4;
 			}
 		}
 		curTextCol.a=curTextCol.a-(manager.initialAlpha[2]*Time.deltaTime/manager.fadeOutDuration);
@@ -360,11 +337,9 @@ public class Speech : MonoBehaviour {
 	//Resets all gui elements' alpha to their initial values (no fade mode)
 	public virtual void ResetAlphas() {
 		for(int i = 0;i<gui.Length;i++) {
-			float tmpFloat1 = manager.initialAlpha[i];
 			Color tmpColor1 = gui[i].color;
-			Color tmpColor2 = tmpColor1;
-			tmpColor2.a =  tmpFloat1;
-			gui[i].color =  tmpColor2;
+			tmpColor1.a = manager.initialAlpha[i];
+			gui[i].color = tmpColor1;
 		}
 		// Index 2 holds the text alpha; the gui loop assumes at most two textures.
 		curTextCol.a=manager.initialAlpha[2];

@@ -71,7 +71,6 @@ public class SpeechManager : MonoBehaviour {
 
 	public virtual void GetWidth() {
 		int result;
-		result = default(int);
 		TextAsset data = (TextAsset)Resources.Load("Data/Bubble Width" , typeof(TextAsset)) ;
 		// One line per character from asciiMin upward; the first tab-separated field is the width.
 		string[] uncategorized = data.text.Split("\n"[0]);

@@ -29,7 +29,6 @@ public class SpeechTester : MonoBehaviour {
 		fadeInDuration = GUI.TextField(new Rect(25, 245, 35, 30), fadeInDuration , 250);
 		fadeOutDuration = GUI.TextField(new Rect(25, 277, 35, 30), fadeOutDuration , 250);
 		float f;
-		f = default(float);
 		// A failed parse leaves f at 0 and negative values become 0, so bad input turns the fade
 		// off.
 		float.TryParse(fadeInDuration, out f);
