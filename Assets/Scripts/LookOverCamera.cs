@@ -3,9 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public class LookOverCamera : MonoBehaviour {
 
-	private float vel = (float)0;
+	private float vel = 0;
 	[HideInInspector]
-	public float velStatic = (float)0;
+	public float velStatic = 0;
 	public Transform cameraTransform ;
 	public Transform target ;
 	public float speed;
@@ -17,18 +17,17 @@ public class LookOverCamera : MonoBehaviour {
 		vel -= speed * Time.deltaTime;
 		cameraTransform.LookAt(target.position+lookOffset);
 		// Orbits at radius offset.z and height offset.y around the target.
-		cameraTransform.position = target.position + GetVectorRotated(offset.z,vel + velStatic) + new Vector3((float)0,offset.y,(float)0);
+		cameraTransform.position = target.position + GetVectorRotated(offset.z,vel + velStatic) + new Vector3(0,offset.y,0);
 	}
 	
 	public virtual Vector3 GetVectorRotated( float range , float angle  ) {
-		Vector3 vector = new Vector3((float)0,(float)0,range);
-		float tan = Mathf.Sqrt(vector.x * vector.x + vector.z * vector.z);
-		// With x at 0 this is Atan(+/-infinity), a quarter-turn start angle; 0.017453292 turns
-		// degrees into radians.
+		Vector3 vector = new Vector3(0,0,range);
+		float radius = Mathf.Sqrt(vector.x * vector.x + vector.z * vector.z);
+		// With x at 0 this is Atan(+/-infinity), a quarter-turn start angle.
 		float aTan = Mathf.Atan(vector.z / vector.x);
-		float angle2 = angle * 0.017453292f;
-		vector.x = tan * Mathf.Cos(aTan + angle2);
-		vector.z = tan * Mathf.Sin(aTan + angle2);
+		float angle2 = angle * Mathf.Deg2Rad;
+		vector.x = radius * Mathf.Cos(aTan + angle2);
+		vector.z = radius * Mathf.Sin(aTan + angle2);
 		return vector;
 	}
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class ObjectRotator : MonoBehaviour {
 	
-	public Vector3 mySpeed = new Vector3((float)0, (float)0, (float)0);
+	public Vector3 mySpeed = Vector3.zero;
 	
 	public virtual void Update() {
         // Rotates by mySpeed degrees each frame, so the spin speed depends on frame rate.

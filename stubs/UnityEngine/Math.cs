@@ -54,6 +54,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Deg2Rad = (float)Math.PI / 180;
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
